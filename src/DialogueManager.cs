@@ -93,7 +93,7 @@ public class DialogueManager : MonoBehaviour
 			dialogueRootOBJ.transform.position = new Vector3(Mathf.Clamp (GameManager.character2Trans.position.x, -1.52f, 1.52f), Mathf.Clamp (GameManager.character2Trans.position.y, -10f, 2.2f), GameManager.character2Trans.position.z);
 		}
 
-		if(VariableManager.gameState == VariableManager.eGameState.mainState)
+		if(VariableManager.gameState == VariableManager.eGameState.gameMain)
 		{
 			// Index 0 is the main-state sprite and 1 the other states', so the sprite set needs
 			// two entries.
@@ -140,7 +140,7 @@ public class DialogueManager : MonoBehaviour
 	void FixedUpdate()
 	{
 		// inGame never sets the flag, so the timed loop stays silent during play.
-		if(VariableManager.gameState == VariableManager.eGameState.mainState || VariableManager.gameState == VariableManager.eGameState.gameOver || VariableManager.gameState == VariableManager.eGameState.continueState)
+		if(VariableManager.gameState == VariableManager.eGameState.gameMain || VariableManager.gameState == VariableManager.eGameState.gameOver || VariableManager.gameState == VariableManager.eGameState.continueState)
 		{
 			Main_GameOver_StateDialogueState = true;
 		}
