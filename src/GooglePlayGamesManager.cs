@@ -106,7 +106,7 @@ public class GooglePlayGamesManager : MonoBehaviour
         }
         else
         {
-            ReadFromCloud();
+            ReadFromCloud(ok => ShowText(ok ? staticBaseText : staticLoadFailText));
         }
     }
 
@@ -119,53 +119,42 @@ public class GooglePlayGamesManager : MonoBehaviour
         }
     }
 
+    // Opens the saved game; done(false) if it cannot be opened.
+    static void Open(System.Action<SavedGameMetadata> opened, System.Action<bool> done)
+    {
+        PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution(SavedGameName,
+            DataSource.ReadCacheOrNetwork, ConflictResolutionStrategy.UseLongestPlaytime, (status, meta) =>
+        {
+            if (status == SavedGameRequestStatus.Success) opened(meta);
+            else done(false);
+        });
+    }
+
     // Writes the stored userBaseData string to the saved game.
     static void WriteToCloud(System.Action<bool> done)
     {
         byte[] data = System.Text.Encoding.UTF8.GetBytes(PlayerPrefs.GetString("userBaseData"));
 
-        PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution(SavedGameName,
-            DataSource.ReadCacheOrNetwork, ConflictResolutionStrategy.UseLongestPlaytime, (status, meta) =>
-        {
-            if (status != SavedGameRequestStatus.Success)
-            {
-                done(false);
-                return;
-            }
-            PlayGamesPlatform.Instance.SavedGame.CommitUpdate(meta, new SavedGameMetadataUpdate(), data,
-                (writeStatus, written) => done(writeStatus == SavedGameRequestStatus.Success));
-        });
+        Open(meta => PlayGamesPlatform.Instance.SavedGame.CommitUpdate(meta, new SavedGameMetadataUpdate(), data,
+            (status, written) => done(status == SavedGameRequestStatus.Success)), done);
     }
 
     // Reads the saved game back, shows it, applies it and saves it locally.
-    static void ReadFromCloud()
+    static void ReadFromCloud(System.Action<bool> done)
     {
-        PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution(SavedGameName,
-            DataSource.ReadCacheOrNetwork, ConflictResolutionStrategy.UseLongestPlaytime, (status, meta) =>
+        Open(meta => PlayGamesPlatform.Instance.SavedGame.ReadBinaryData(meta, (status, data) =>
         {
-            if (status != SavedGameRequestStatus.Success)
+            if (status == SavedGameRequestStatus.Success)
             {
-                ShowText(staticLoadFailText);
-                return;
-            }
-            PlayGamesPlatform.Instance.SavedGame.ReadBinaryData(meta, (readStatus, data) =>
-            {
-                if (readStatus != SavedGameRequestStatus.Success)
-                {
-                    ShowText(staticLoadFailText);
-                    return;
-                }
-
                 // An empty cloud keeps and shows the current data.
                 GameManager.ShowLoadUserBaseData(System.Text.Encoding.UTF8.GetString(data));
                 VariableManager.coinValue = GameManager.userBaseData[0].userCoin;
                 VariableManager.bestScoreValue = GameManager.userBaseData[0].bestScoreValue;
                 GameManager.SaveUserBaseData();
                 UIManager.CoinTextChange();
-
-                ShowText(staticBaseText);
-            });
-        });
+            }
+            done(status == SavedGameRequestStatus.Success);
+        }), done);
     }
 
     public static void UnlockAchievement()

@@ -47,8 +47,11 @@ namespace GooglePlayGames
             byte[] data;
             try
             {
-                string path = PathOf(meta);
-                data = File.Exists(path) ? File.ReadAllBytes(path) : new byte[0];
+                data = File.ReadAllBytes(PathOf(meta));
+            }
+            catch (Exception e) when (e is FileNotFoundException || e is DirectoryNotFoundException)
+            {
+                data = new byte[0];
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
             {

@@ -39,6 +39,9 @@ namespace UnityEngine
                 AddComponent(type);
         }
 
+        // An active object by name, as Unity's Find.
+        public static GameObject Find(string name) => Phone.Find(name);
+
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
