@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 one => new Vector2(1, 1);
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
@@ -128,7 +127,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Phone.FrameSeconds;
-        public static float time => (float)Phone.time;
     }
 
     public static class Debug
@@ -141,8 +139,8 @@ namespace UnityEngine
     public class TextAreaAttribute : PropertyAttribute { }
 
     public enum KeyCode { A, Escape }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public struct Touch { public int fingerId; public TouchPhase phase; }
+    public enum TouchPhase { Began }
+    public struct Touch { public TouchPhase phase; }
 
     // What the phone feels this frame, set by Phone.Touch and Phone.Key.
     public static class Input
@@ -152,7 +150,7 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) => keys.Contains(key);
         public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
         public static int touchCount => touches;
-        public static Touch GetTouch(int index) => new Touch { fingerId = index, phase = TouchPhase.Began };
+        public static Touch GetTouch(int index) => new Touch { phase = TouchPhase.Began };
     }
 
     public enum RuntimePlatform { Android }

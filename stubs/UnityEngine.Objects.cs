@@ -176,21 +176,20 @@ namespace UnityEngine
             return new Coroutine();
         }
 
-        public void Invoke(string methodName, float time) => Phone.After(time, this, () => Phone.Call(this, methodName));
+        public void Invoke(string methodName, float time) => Phone.After(time, () => Phone.Call(this, methodName));
     }
 
     public enum ForceMode2D { Force, Impulse }
 
-    // Moved by Phone each frame: gravity, velocity and spin (in degrees per second).
+    // Moved by Phone each frame: gravity, velocity and spin (in degrees per second); its mass is 1.
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
         public float angularVelocity;
         public float gravityScale = 1f;
-        public float mass = 1f;
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += force * ((mode == ForceMode2D.Impulse ? 1f : Time.deltaTime) / mass);
+            velocity += force * (mode == ForceMode2D.Impulse ? 1f : Time.deltaTime);
 
         // Plain: the torque is added to the spin as it is.
         public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force) => angularVelocity += torque;
