@@ -66,8 +66,8 @@ public abstract class Game : IDisposable
         Phone.RunFrame();
     }
 
-    // A new start of the program: statics as new, PlayerPrefs read again from the named file
-    // (a copy of the current one unless fresh).
+    // A new start of the program: statics as new, PlayerPrefs read again from a new file, a copy
+    // of the current one unless fresh (the current one is deleted).
     protected void Restart(bool fresh = false)
     {
         string next = "PlayerPrefs" + Guid.NewGuid() + ".json";
