@@ -41,7 +41,7 @@ public class JobTests : Game
         Assert.NotNull(GameObject.Find("SoundOffIcon"));
         Assert.True(UIManager.staticWomanCheckImag.GetComponent<Image>().enabled);
         Assert.Equal("KOR", Find<Text>("LanguageText").text);
-        Assert.StartsWith("GameMainCanvas:", Screen.Split('\n').First(l => l.Contains("GameMainCanvas")));
+        Assert.Contains("GameMainCanvas: [ShopButton]", Screen);
 
         Wait(9f);
         Assert.Equal(Vector3.zero, GameManager.character1Trans.position);
@@ -247,7 +247,7 @@ public class JobTests : Game
         Tap("PurchaseOKButton");
         Tap("ShopCloseButton");
         Tap("CloudSaveButton");
-        Assert.Equal("Save to the cloud?", Screen.Split('\n').First(l => l.StartsWith("CloudPopupCanvas")).Split(": ")[1].Split(" | ")[0]);
+        Assert.Contains("CloudPopupCanvas: Save to the cloud? | [CloudOKButton]", Screen);
         Tap("CloudOKButton");
         Assert.True(GooglePlayGamesManager.staticBaseText.activeSelf);
         Assert.Equal("850", Find<Text>("CloudCoinValueText").text);
