@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine.UI;
 
 /// <summary>
@@ -24,6 +25,7 @@ public class EffectManager : MonoBehaviour {
     private float scalingTime = 0.01f;	//스케일링 시간(초)
     private float MoveFrame = 7;	//이동 프레임 수치
     private float MoveTime = 0.01f;	//이동 시간(초)
+    private Dictionary<Transform, Vector3> scaleStart = new Dictionary<Transform, Vector3>();	// each pulsed object's scale before its first pulse
 
     public static GameObject staticTapToShotImage = null;	//다른 스크립트에서 사용할 tap to shot 이미지 오브젝트
 
@@ -72,16 +74,17 @@ public class EffectManager : MonoBehaviour {
     #region ObJectScaleEffectStart()
 
     /// <summary>
-    /// The static target is read again on every step, so a new scale request during a pulse moves
-    /// the rest of the pulse onto the new object.
+    /// Each pulse keeps its own target, and every pulse on an object ends at the scale it had
+    /// before its first pulse, so pulses that overlap leave no object resized.
     /// </summary>
-    IEnumerator ObJectScaleEffectStart()
+    IEnumerator ObJectScaleEffectStart(Transform scaleEffectOBJTrans)
     {
         float scaleStartX;	//원래 크기 X
         float scaleStartY;	//원래 크기 Y
         int i;			//증감식
-        scaleStartX = scaleEffectOBJTrans.localScale.x;
-        scaleStartY = scaleEffectOBJTrans.localScale.y;
+        if (!scaleStart.ContainsKey(scaleEffectOBJTrans)) scaleStart.Add(scaleEffectOBJTrans, scaleEffectOBJTrans.localScale);
+        scaleStartX = scaleStart[scaleEffectOBJTrans].x;
+        scaleStartY = scaleStart[scaleEffectOBJTrans].y;
 
         //축소
         for (i = 0; i <= scalingFrame * 2; i++)
@@ -179,7 +182,7 @@ public class EffectManager : MonoBehaviour {
         if (scaleEffect)
         {
             // Coroutines are started by name, so renaming a coroutine method breaks its effect.
-            StartCoroutine("ObJectScaleEffectStart");
+            StartCoroutine("ObJectScaleEffectStart", scaleEffectOBJTrans);
             scaleEffect = false;
         }
 

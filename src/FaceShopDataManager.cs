@@ -296,12 +296,8 @@ public class FaceShopDataManager : MonoBehaviour {
     }
 
     private void LoadUserCharacterHairData() {
-        // This returns early, unlike the eyes loader, so on first launch the saved hair state is
-        // not copied back onto the buttons or the character. The buttons keep their inspector
-        // values.
         if (!PlayerPrefs.HasKey("userCharacterHairData")) {
             UserCharacterHairDataSetting();
-            return;
         }
         string data = PlayerPrefs.GetString("userCharacterHairData");
         if (!string.IsNullOrEmpty(data)) {

@@ -90,6 +90,8 @@ public class InAppPurchaser : MonoBehaviour
     // 상품 목록 성패 체크
     void ProductsListCheck()
     {
+        // Each retry runs this again; removing first keeps a single subscription.
+        Billing.DidFinishRequestForBillingProductsEvent -= OnDidFinishProductsRequest;
         Billing.DidFinishRequestForBillingProductsEvent += OnDidFinishProductsRequest;
     }
 

@@ -142,8 +142,14 @@ public class RenderCamera : MonoBehaviour {
 
         RenderTexture.active = rt;
 
-        screenShot.ReadPixels(new Rect(0, 0, Screen.height * 2, Screen.width * 2), 0, 0);
+        screenShot.ReadPixels(new Rect(0, 0, Screen.height, Screen.width), 0, 0);
         screenShot.Apply();
+        // The previous capture's sprite and texture are released before they are replaced.
+        if (screenShotTextuer != null)
+        {
+            Destroy(staticSpriteRendererTestObj.GetComponent<Image>().sprite);
+            Destroy(screenShotTextuer);
+        }
         screenShotTextuer = screenShot;
 
         // Resets the active target and camera output so later frames draw to the screen again.

@@ -47,7 +47,6 @@ public class ShopDataManager : MonoBehaviour {
     private void LoadUserShopCharacterData() {
         if(!PlayerPrefs.HasKey("userShopCharacterData")) {
             UserShopCharacterDataSetting();
-            return;
         }
 
         string s = PlayerPrefs.GetString("userShopCharacterData");

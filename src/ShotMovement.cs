@@ -30,7 +30,7 @@ public class ShotMovement : MonoBehaviour {
 
         if(Input.touchCount > 0) {
             for(int i = 0; i < Input.touchCount; ++i) {
-                if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(i)) {
+                if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(i).fingerId)) {
                     tempTouchs = Input.GetTouch(i);
 
                     if(tempTouchs.phase == TouchPhase.Began) {

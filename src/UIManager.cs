@@ -425,9 +425,9 @@ public class UIManager : MonoBehaviour {
         // Remembered so the bar can be restored to full width after it shrinks.
         startScaleX = countDownImage.transform.localScale.x;
         
-        // i runs from 0 to 50 inclusive, giving 51 waits of 0.03 s (about 1.53 s). Each step
-        // removes one fiftieth of the starting width.
-        for(int i = 0; i <= scalingFrame; ++i)
+        // i runs from 0 to 49, giving 50 waits of 0.03 s (1.5 s). Each step removes one fiftieth
+        // of the starting width, so the bar ends empty.
+        for(int i = 0; i < scalingFrame; ++i)
         {
             // Resuming play or opening an ad popup cancels the countdown and restores the bar to
             // full width at once.

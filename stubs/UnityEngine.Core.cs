@@ -140,7 +140,7 @@ namespace UnityEngine
 
     public enum KeyCode { A, Escape }
     public enum TouchPhase { Began }
-    public struct Touch { public TouchPhase phase; }
+    public struct Touch { public int fingerId; public TouchPhase phase; }
 
     // What the phone feels this frame, set by Phone.Touch and Phone.Key.
     public static class Input

@@ -263,7 +263,15 @@ namespace UnityEngine
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
-        public void ReadPixels(Rect source, int destX, int destY) { }
+        // Reads from RenderTexture.active; past its edges Unity logs an error, as this does.
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            if (source.x + source.width > RenderTexture.active.width || source.y + source.height > RenderTexture.active.height)
+            {
+                Phone.Errors.Add("Trying to read pixel out of bounds");
+                Console.Error.WriteLine("Trying to read pixel out of bounds");
+            }
+        }
         public void Apply() { }
     }
 

@@ -234,6 +234,7 @@ public class JobTests : Game
         Wait(0.3f);
         Assert.Equal(GameStringManager.staticShareText, GeneralShare.LastText);
         Assert.Equal((1920, 1080), (GeneralShare.LastImage.width, GeneralShare.LastImage.height));
+        Assert.Empty(Phone.Errors);
         Assert.Contains("Check out my score! #MyGameApp | 1920 x 1080", output.ToString());
         Assert.False(SoundManager.efxStaticSource.mute || SoundManager.bgmStaticSource.mute);
     }

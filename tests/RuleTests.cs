@@ -78,6 +78,12 @@ public class RuleTests : Game
         Assert.Equal(VariableManager.eGameState.gameOver, VariableManager.gameState);
         Assert.True(UIManager.staticGameOverCanvas.enabled);
         Assert.False(VariableManager.purchaseAdsState);
+
+        // The retry's tap-to-shot pulse overlaps the coin counter's pulse; both end at full size.
+        Tap("RetryButton");
+        Wait(1f);
+        Assert.Equal(1f, Find<Transform>("CoinIcon").localScale.x);
+        Assert.Equal(1f, Find<Transform>("TapToShotImage").localScale.x);
     }
 
     [Fact]
