@@ -82,7 +82,7 @@ public class EffectManager : MonoBehaviour {
         float scaleStartX;	//원래 크기 X
         float scaleStartY;	//원래 크기 Y
         int i;			//증감식
-        if (!scaleStart.ContainsKey(scaleEffectOBJTrans)) scaleStart.Add(scaleEffectOBJTrans, scaleEffectOBJTrans.localScale);
+        scaleStart.TryAdd(scaleEffectOBJTrans, scaleEffectOBJTrans.localScale);
         scaleStartX = scaleStart[scaleEffectOBJTrans].x;
         scaleStartY = scaleStart[scaleEffectOBJTrans].y;
 

@@ -267,10 +267,7 @@ namespace UnityEngine
         public void ReadPixels(Rect source, int destX, int destY)
         {
             if (source.x + source.width > RenderTexture.active.width || source.y + source.height > RenderTexture.active.height)
-            {
-                Phone.Errors.Add("Trying to read pixel out of bounds");
-                Console.Error.WriteLine("Trying to read pixel out of bounds");
-            }
+                Phone.LogError("Trying to read pixel out of bounds");
         }
         public void Apply() { }
     }
