@@ -196,8 +196,7 @@ public class FaceShopDataManager : MonoBehaviour {
             }
         }
         else {
-            int cnt = userCharacterEyesData.Count;
-            for (int i = cnt; i < this.eyesCharacterList.Length; i++) {
+            for (int i = userCharacterEyesData.Count; i < this.eyesCharacterList.Length; i++) {
                 ShopCharacterButton button = this.eyesCharacterList[i].GetComponent<ShopCharacterButton>();
                 AddEyesData(button.haveCheck, button.useCheck, button.purchasePrice);
             }
@@ -325,8 +324,7 @@ public class FaceShopDataManager : MonoBehaviour {
             }
         }
         else {
-            int cnt = userCharacterHairData.Count;
-            for (int i = cnt; i < this.hairCharacterList.Length; i++) {
+            for (int i = userCharacterHairData.Count; i < this.hairCharacterList.Length; i++) {
                 ShopCharacterButton button = this.hairCharacterList[i].GetComponent<ShopCharacterButton>();
                 AddHairData(button.haveCheck, button.useCheck, button.purchasePrice);
             }

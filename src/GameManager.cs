@@ -130,15 +130,13 @@ public class GameManager : MonoBehaviour
     /// Replaces the in-memory data with a Base64 string from the cloud save and shows it. An empty
     /// string keeps the current data but still refreshes both labels.
     /// </summary>
-    public static void ShowLoadUserBaseData(string _tempString)
+    public static void ShowLoadUserBaseData(string data)
     {
-        string tmp = _tempString;
-
-        if (string.IsNullOrEmpty(tmp) == false)
+        if (string.IsNullOrEmpty(data) == false)
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new UserBaseDataBinder();
-            MemoryStream ms = new MemoryStream(System.Convert.FromBase64String(tmp));
+            MemoryStream ms = new MemoryStream(System.Convert.FromBase64String(data));
             userBaseData = (List<UserBaseData>)bf.Deserialize(ms);
         }
 

@@ -57,21 +57,21 @@ public class RenderCamera : MonoBehaviour {
     void ScreenShotCharacterMove()
     {
         ParticleManager.particleOBJTrans_0.position = ScreenShotParticle1OBJPos.GetComponent<Transform>().position;
-        ParticleManager.particleOBJTrans_0.localRotation = Quaternion.Euler(new Vector3(0, 0, Random.Range((int)-45, (int)45)));
+        ParticleManager.particleOBJTrans_0.localRotation = Quaternion.Euler(new Vector3(0, 0, Random.Range(-45, 45)));
         ParticleManager.particleOBJTrans_0.localScale = new Vector3(2, 2, 2);
         ParticleManager.particleOBJRig_0.gravityScale = 0.0f;
         ParticleManager.particleOBJRig_0.velocity = Vector3.zero;
         ParticleManager.particleOBJRig_0.angularVelocity = 0;
 
         ParticleManager.particleOBJTrans_1.position = ScreenShotParticle2OBJPos.GetComponent<Transform>().position;
-        ParticleManager.particleOBJTrans_1.localRotation = Quaternion.Euler(new Vector3(0, 0, Random.Range((int)-45, (int)45)));
+        ParticleManager.particleOBJTrans_1.localRotation = Quaternion.Euler(new Vector3(0, 0, Random.Range(-45, 45)));
         ParticleManager.particleOBJTrans_1.localScale = new Vector3(2, 2, 2);
         ParticleManager.particleOBJRig_1.gravityScale = 0.0f;
         ParticleManager.particleOBJRig_1.velocity = Vector3.zero;
         ParticleManager.particleOBJRig_1.angularVelocity = 0;
 
         ParticleManager.particleOBJTrans_2.position = ScreenShotParticle3OBJPos.GetComponent<Transform>().position;
-        ParticleManager.particleOBJTrans_2.localRotation = Quaternion.Euler(new Vector3(0, 0, Random.Range((int)-45, (int)45)));
+        ParticleManager.particleOBJTrans_2.localRotation = Quaternion.Euler(new Vector3(0, 0, Random.Range(-45, 45)));
         ParticleManager.particleOBJTrans_2.localScale = new Vector3(2, 2, 2);
         ParticleManager.particleOBJRig_2.gravityScale = 0.0f;
         ParticleManager.particleOBJRig_2.velocity = Vector3.zero;

@@ -68,12 +68,12 @@ public class ShopDataManager : MonoBehaviour {
     private void UserShopCharacterDataSetting() {
         if(!PlayerPrefs.HasKey("userShopCharacterData")) {
             for (int i = 0; i < shopCharacterList.Length; i++) {
-                ShopCharacterButton shopCharacterButton = (ShopCharacterButton)shopCharacterList[i].GetComponent(typeof(ShopCharacterButton));
+                ShopCharacterButton shopCharacterButton = shopCharacterList[i].GetComponent<ShopCharacterButton>();
                 AddData(shopCharacterButton.haveCheck, shopCharacterButton.useCheck, shopCharacterButton.characterName, shopCharacterButton.purchasePrice);
             }
         } else {
             for (int i = userShopCharacterData.Count; i < shopCharacterList.Length; i++) {
-                ShopCharacterButton shopCharacterButton = (ShopCharacterButton)shopCharacterList[i].GetComponent(typeof(ShopCharacterButton));
+                ShopCharacterButton shopCharacterButton = shopCharacterList[i].GetComponent<ShopCharacterButton>();
                 AddData(shopCharacterButton.haveCheck, shopCharacterButton.useCheck, shopCharacterButton.characterName, shopCharacterButton.purchasePrice);
             }
         }
@@ -83,7 +83,7 @@ public class ShopDataManager : MonoBehaviour {
 
     private void LoadUserShopCharacterDataSetting() {
         for (int i = 0; i < userShopCharacterData.Count; i++) {
-            ShopCharacterButton shopCharacterButton = (ShopCharacterButton)shopCharacterList[i].GetComponent(typeof(ShopCharacterButton));
+            ShopCharacterButton shopCharacterButton = shopCharacterList[i].GetComponent<ShopCharacterButton>();
 
             shopCharacterButton.haveCheck = userShopCharacterData[i].haveCheck;
             shopCharacterButton.useCheck = userShopCharacterData[i].useCheck;
@@ -95,12 +95,12 @@ public class ShopDataManager : MonoBehaviour {
                 VariableManager.dialogueShopCharacterValue = i;
                 DialogueManager.DialouguelStringSetting();
                 
-                staticShot1OBJ.GetComponent<SpriteRenderer>().sprite = ((ShopCharacterButton)staticShopCharacterList[i].GetComponent(typeof(ShopCharacterButton))).faceImage.GetComponent<Image>().sprite;
-                staticShot2OBJ.GetComponent<SpriteRenderer>().sprite = ((ShopCharacterButton)staticShopCharacterList[i].GetComponent(typeof(ShopCharacterButton))).faceImage.GetComponent<Image>().sprite;
+                staticShot1OBJ.GetComponent<SpriteRenderer>().sprite = staticShopCharacterList[i].GetComponent<ShopCharacterButton>().faceImage.GetComponent<Image>().sprite;
+                staticShot2OBJ.GetComponent<SpriteRenderer>().sprite = staticShopCharacterList[i].GetComponent<ShopCharacterButton>().faceImage.GetComponent<Image>().sprite;
 
-                staticParticle1OBJ.GetComponent<SpriteRenderer>().sprite = ((ShopCharacterButton)staticShopCharacterList[i].GetComponent(typeof(ShopCharacterButton))).hairImage.GetComponent<Image>().sprite;
-                staticParticle2OBJ.GetComponent<SpriteRenderer>().sprite = ((ShopCharacterButton)staticShopCharacterList[i].GetComponent(typeof(ShopCharacterButton))).hairImage.GetComponent<Image>().sprite;
-                staticParticle3OBJ.GetComponent<SpriteRenderer>().sprite = ((ShopCharacterButton)staticShopCharacterList[i].GetComponent(typeof(ShopCharacterButton))).hairImage.GetComponent<Image>().sprite;
+                staticParticle1OBJ.GetComponent<SpriteRenderer>().sprite = staticShopCharacterList[i].GetComponent<ShopCharacterButton>().hairImage.GetComponent<Image>().sprite;
+                staticParticle2OBJ.GetComponent<SpriteRenderer>().sprite = staticShopCharacterList[i].GetComponent<ShopCharacterButton>().hairImage.GetComponent<Image>().sprite;
+                staticParticle3OBJ.GetComponent<SpriteRenderer>().sprite = staticShopCharacterList[i].GetComponent<ShopCharacterButton>().hairImage.GetComponent<Image>().sprite;
             }
         }        
     }
@@ -111,7 +111,7 @@ public class ShopDataManager : MonoBehaviour {
                 userShopCharacterData[i].useCheck = false;
                 SaveUserShopCharacterData();
 
-                ShopCharacterButton shopCharacterButton = (ShopCharacterButton)staticShopCharacterList[i].GetComponent(typeof(ShopCharacterButton));
+                ShopCharacterButton shopCharacterButton = staticShopCharacterList[i].GetComponent<ShopCharacterButton>();
 
                 shopCharacterButton.useCheck = false;
                 shopCharacterButton.UseMark.GetComponent<Image>().enabled = false;
@@ -131,19 +131,19 @@ public class ShopDataManager : MonoBehaviour {
         FaceExpressionControll.SpriteSettting();
         DialogueManager.DialouguelStringSetting();
 
-        ShopCharacterButton shopCharacterButton = (ShopCharacterButton)staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent(typeof(ShopCharacterButton));
+        ShopCharacterButton shopCharacterButton = staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent<ShopCharacterButton>();
 
         shopCharacterButton.useCheck = true;
         shopCharacterButton.UseMark.GetComponent<Image>().enabled = true;
 
         staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent<Image>().color = new Color32(255, 160, 0, 255);                
 
-        staticShot1OBJ.GetComponent<SpriteRenderer>().sprite = ((ShopCharacterButton)staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent(typeof(ShopCharacterButton))).faceImage.GetComponent<Image>().sprite;
-        staticShot2OBJ.GetComponent<SpriteRenderer>().sprite = ((ShopCharacterButton)staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent(typeof(ShopCharacterButton))).faceImage.GetComponent<Image>().sprite;
+        staticShot1OBJ.GetComponent<SpriteRenderer>().sprite = staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent<ShopCharacterButton>().faceImage.GetComponent<Image>().sprite;
+        staticShot2OBJ.GetComponent<SpriteRenderer>().sprite = staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent<ShopCharacterButton>().faceImage.GetComponent<Image>().sprite;
 
-        staticParticle1OBJ.GetComponent<SpriteRenderer>().sprite = ((ShopCharacterButton)staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent(typeof(ShopCharacterButton))).hairImage.GetComponent<Image>().sprite;
-        staticParticle2OBJ.GetComponent<SpriteRenderer>().sprite = ((ShopCharacterButton)staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent(typeof(ShopCharacterButton))).hairImage.GetComponent<Image>().sprite;
-        staticParticle3OBJ.GetComponent<SpriteRenderer>().sprite = ((ShopCharacterButton)staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent(typeof(ShopCharacterButton))).hairImage.GetComponent<Image>().sprite;
+        staticParticle1OBJ.GetComponent<SpriteRenderer>().sprite = staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent<ShopCharacterButton>().hairImage.GetComponent<Image>().sprite;
+        staticParticle2OBJ.GetComponent<SpriteRenderer>().sprite = staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent<ShopCharacterButton>().hairImage.GetComponent<Image>().sprite;
+        staticParticle3OBJ.GetComponent<SpriteRenderer>().sprite = staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent<ShopCharacterButton>().hairImage.GetComponent<Image>().sprite;
     }
 
     void Awake() {

@@ -104,9 +104,7 @@ public class ShotMovement : MonoBehaviour {
             transform.position += Vector3.left * Time.deltaTime * 10f;
         }
 
-        Vector3 vec = new Vector3(transform.position.x, other.gameObject.transform.position.y - 0.55f, transform.position.z);
-
-        transform.position = vec;
+        transform.position = new Vector3(transform.position.x, other.gameObject.transform.position.y - 0.55f, transform.position.z);
         transform.parent = other.transform;
         
         GameManager.characterDie();

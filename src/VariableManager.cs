@@ -82,7 +82,7 @@ public static class VariableManager {
     /// <summary>
     /// Not initialised, so it starts as gameMain, the first member.
     /// </summary>
-    public static VariableManager.eGameState gameState;
+    public static eGameState gameState;
 
     public static bool buttonSetOpen = false;
 
