@@ -40,7 +40,7 @@ public class ButtonManager : MonoBehaviour
             PlayerPrefs.SetInt("SexOption", 1);
             PlayerPrefs.Save();
 
-            CharcterSexCheckFaceChange(); //얼굴 이미지 및 버튼 UI 변경
+            CharacterSexCheckFaceChange(); //얼굴 이미지 및 버튼 UI 변경
 
             // Eyes and hair are reset to index 0 here and to 10 and 7 for the woman, so each
             // gender starts on its own item in the shared face lists.
@@ -68,7 +68,7 @@ public class ButtonManager : MonoBehaviour
             PlayerPrefs.SetInt("SexOption", 0);
             PlayerPrefs.Save();
 
-            CharcterSexCheckFaceChange(); //얼굴 이미지 및 버튼 UI 변경
+            CharacterSexCheckFaceChange(); //얼굴 이미지 및 버튼 UI 변경
 
             // These starting indices must stay within staticEyesCharacterList and
             // staticHairCharacterList, because the purchase code indexes those lists with them.
@@ -86,7 +86,7 @@ public class ButtonManager : MonoBehaviour
     /// This is static so it can be called without a ButtonManager instance. It reads
     /// VariableManager.sexMan, so that flag has to be set before the call.
     /// </summary>
-    public static void CharcterSexCheckFaceChange() //얼굴 이미지 및 버튼 UI 변경
+    public static void CharacterSexCheckFaceChange() //얼굴 이미지 및 버튼 UI 변경
     {
         if (VariableManager.sexMan)
         {
@@ -258,9 +258,9 @@ public class ButtonManager : MonoBehaviour
             // Use buttons stay disabled until PurchaseCharacterEnable runs after 0.7s, which gives
             // LockImageAni time to play. The eye and hair branches follow the same pattern.
             ShopDataManager.UseCharacterDisabled();
-            ShopCharacterButton script3 = ShopDataManager.staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent<ShopCharacterButton>();
-            script3.characterText.GetComponent<Text>().text = script3.characterName;
-            script3.characterText.GetComponent<Text>().color = Color.black;
+            ShopCharacterButton shopCharacterButton = ShopDataManager.staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent<ShopCharacterButton>();
+            shopCharacterButton.characterText.GetComponent<Text>().text = shopCharacterButton.characterName;
+            shopCharacterButton.characterText.GetComponent<Text>().color = Color.black;
             ShopDataManager.staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent<Animation>().Play("LockImageAni");
 
             // The coroutine is started by name, so renaming the method breaks it without a compile
@@ -522,7 +522,7 @@ public class ButtonManager : MonoBehaviour
         SoundManager.bgmStaticSource.mute = true;
         yield return new WaitForSeconds(0.35f); //0.35초 기다리기
         // Unmuting runs right after shareImageWithText returns, not when the share sheet closes.
-        generalShare.shareImageWithText("MyGameApp", GameStringManager.staticShareText, RenderCamera.screenShotTextuer);
+        generalShare.shareImageWithText("MyGameApp", GameStringManager.staticShareText, RenderCamera.screenShotTexture);
         //공유 문구와 이미지를 가지고 공유하기 창 열기
 
         SoundManager.efxStaticSource.mute = false;

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Static members let other scripts call DialogueShow and DialouguelStringSetting without an
+/// Static members let other scripts call DialogueShow and DialogueStringSetting without an
 /// instance.
 /// </summary>
 public class DialogueManager : MonoBehaviour
@@ -62,7 +62,7 @@ public class DialogueManager : MonoBehaviour
 	/// The character index must be valid in both language arrays, and this must run before
 	/// DialogueShow picks a line.
 	/// </summary>
-	public static void DialouguelStringSetting()
+	public static void DialogueStringSetting()
 	{
 		if(VariableManager.languageString == "Korean")
 		{

@@ -77,21 +77,21 @@ public class EffectManager : MonoBehaviour {
     /// Each pulse keeps its own target, and every pulse on an object ends at the scale it had
     /// before its first pulse, so pulses that overlap leave no object resized.
     /// </summary>
-    IEnumerator ObJectScaleEffectStart(Transform scaleEffectOBJTrans)
+    IEnumerator ObJectScaleEffectStart(Transform otherTrans)
     {
         float scaleStartX;	//원래 크기 X
         float scaleStartY;	//원래 크기 Y
         int i;			//증감식
-        scaleStart.TryAdd(scaleEffectOBJTrans, scaleEffectOBJTrans.localScale);
-        scaleStartX = scaleStart[scaleEffectOBJTrans].x;
-        scaleStartY = scaleStart[scaleEffectOBJTrans].y;
+        scaleStart.TryAdd(otherTrans, otherTrans.localScale);
+        scaleStartX = scaleStart[otherTrans].x;
+        scaleStartY = scaleStart[otherTrans].y;
 
         //축소
         for (i = 0; i <= scalingFrame * 2; i++)
         {
             // Each wait is 0.01 / 5 = 0.002 s, less than one frame, so each step takes about a
             // frame. The 11 shrink steps reach 0.99^11 ≈ 0.895 of the start scale.
-            scaleEffectOBJTrans.localScale = new Vector3(scaleEffectOBJTrans.localScale.x * 0.99f, scaleEffectOBJTrans.localScale.y * 0.99f, scaleEffectOBJTrans.localScale.z);
+            otherTrans.localScale = new Vector3(otherTrans.localScale.x * 0.99f, otherTrans.localScale.y * 0.99f, otherTrans.localScale.z);
             yield return new WaitForSeconds(scalingTime / scalingFrame);
         }
 
@@ -99,24 +99,24 @@ public class EffectManager : MonoBehaviour {
         for (i = 0; i <= scalingFrame; i++)
         {
             // Six steps of ×1.01 bring the scale back only to about 0.95 before the reset below.
-            scaleEffectOBJTrans.localScale = new Vector3(scaleEffectOBJTrans.localScale.x * 1.01f, scaleEffectOBJTrans.localScale.y * 1.01f, scaleEffectOBJTrans.localScale.z);
+            otherTrans.localScale = new Vector3(otherTrans.localScale.x * 1.01f, otherTrans.localScale.y * 1.01f, otherTrans.localScale.z);
             yield return new WaitForSeconds(scalingTime / scalingFrame);
         }
 
         //원래 스케일로 초기화
-        scaleEffectOBJTrans.localScale = new Vector3(scaleStartX, scaleStartY, scaleEffectOBJTrans.localScale.z);
+        otherTrans.localScale = new Vector3(scaleStartX, scaleStartY, otherTrans.localScale.z);
 
         //원래 스케일에서 한번 더 확대
         for (i = 0; i <= scalingFrame; i++)
         {
             // From the reset scale, six more steps overshoot to about 1.06 before the final reset.
             // The z scale is never changed.
-            scaleEffectOBJTrans.localScale = new Vector3(scaleEffectOBJTrans.localScale.x * 1.01f, scaleEffectOBJTrans.localScale.y * 1.01f, scaleEffectOBJTrans.localScale.z);
+            otherTrans.localScale = new Vector3(otherTrans.localScale.x * 1.01f, otherTrans.localScale.y * 1.01f, otherTrans.localScale.z);
             yield return new WaitForSeconds(scalingTime / scalingFrame);
         }
 
         //원래 스케일로 초기화
-        scaleEffectOBJTrans.localScale = new Vector3(scaleStartX, scaleStartY, scaleEffectOBJTrans.localScale.z);
+        otherTrans.localScale = new Vector3(scaleStartX, scaleStartY, otherTrans.localScale.z);
 
     }
 

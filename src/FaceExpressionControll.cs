@@ -101,17 +101,17 @@ public class FaceExpressionControll : MonoBehaviour {
         staticItem9FaceExpressImage = item9FaceExpressImage;
         staticItem10FaceExpressImage = item10FaceExpressImage;
         // This must follow the copies above, because it reads the static item arrays.
-        SpriteSettting();
+        SpriteSetting();
     }
     #endregion
 
-    #region SpriteSettting()
+    #region SpriteSetting()
     /// <summary>
     /// A shopCharacterValue of 0 to 9 selects item1 to item10. Any other value leaves the current
     /// set unchanged, or null if it was never set. The array is shared by reference, so call this
     /// again whenever the selection changes.
     /// </summary>
-    public static void SpriteSettting()
+    public static void SpriteSetting()
     {
         //선택된 candy에 알맞게 스프라이트 배열에 값을 넣기
         if (VariableManager.shopCharacterValue == 0)
@@ -191,7 +191,7 @@ public class FaceExpressionControll : MonoBehaviour {
 
     #region CharacterHitExpression()
     /// <summary>
-    /// Needs FaceExpressionSpriteSet filled by SpriteSettting with at least two sprites, or this
+    /// Needs FaceExpressionSpriteSet filled by SpriteSetting with at least two sprites, or this
     /// throws.
     /// </summary>
     public static void CharacterHitExpression(int i)

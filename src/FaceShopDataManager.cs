@@ -103,8 +103,8 @@ public class FaceShopDataManager : MonoBehaviour {
         public int purchasePrice = 0;
     }
 
-    private void AddEyesData(bool haveChecker, bool useChecker, int purchasePiceValue) {
-        userCharacterEyesData.Add(new CharacterEyesData() { haveCheck = haveChecker, useCheck = useChecker, purchasePrice = purchasePiceValue });
+    private void AddEyesData(bool haveChecker, bool useChecker, int purchasePriceValue) {
+        userCharacterEyesData.Add(new CharacterEyesData() { haveCheck = haveChecker, useCheck = useChecker, purchasePrice = purchasePriceValue });
     }
 
     [Serializable]
@@ -114,8 +114,8 @@ public class FaceShopDataManager : MonoBehaviour {
         public int purchasePrice = 0;
     }
 
-    private void AddHairData(bool haveChecker, bool useChecker, int purchasePiceValue) {
-        userCharacterHairData.Add(new CharacterHairData() { haveCheck = haveChecker, useCheck = useChecker, purchasePrice = purchasePiceValue });
+    private void AddHairData(bool haveChecker, bool useChecker, int purchasePriceValue) {
+        userCharacterHairData.Add(new CharacterHairData() { haveCheck = haveChecker, useCheck = useChecker, purchasePrice = purchasePriceValue });
     }
 
     /// <summary>

@@ -114,14 +114,14 @@ public class GameManager : MonoBehaviour
             SaveUserBaseData();
         }
 
-        string tmp = PlayerPrefs.GetString("userBaseData");
+        string data = PlayerPrefs.GetString("userBaseData");
 
         // An empty stored string leaves the list as it was.
-        if (string.IsNullOrEmpty(tmp) == false)
+        if (string.IsNullOrEmpty(data) == false)
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new UserBaseDataBinder();
-            MemoryStream ms = new MemoryStream(System.Convert.FromBase64String(tmp));
+            MemoryStream ms = new MemoryStream(System.Convert.FromBase64String(data));
             userBaseData = (List<UserBaseData>)bf.Deserialize(ms);
         }
     }
@@ -198,19 +198,19 @@ public class GameManager : MonoBehaviour
         {
             PlayerPrefs.SetInt("SexOption", 1);
             PlayerPrefs.Save();
-            ButtonManager.CharcterSexCheckFaceChange();
+            ButtonManager.CharacterSexCheckFaceChange();
         }
         else
         {
             if (PlayerPrefs.GetInt("SexOption") == 1)
             {
                 VariableManager.sexMan = true;
-                ButtonManager.CharcterSexCheckFaceChange();
+                ButtonManager.CharacterSexCheckFaceChange();
             }
             else
             {
                 VariableManager.sexMan = false;
-                ButtonManager.CharcterSexCheckFaceChange();
+                ButtonManager.CharacterSexCheckFaceChange();
             }
         }
 

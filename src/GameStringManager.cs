@@ -19,9 +19,9 @@ public class GameStringManager : MonoBehaviour
     public static string staticPurchaseAdsConfirmPopup;
     public static string staticReviewPopup;
     public static string staticQuitPopup;
-    public static string staitcBonusCoinPopup;
-    public static string staitcPurchaseCoinPopup;
-    public static string staitcPurchaseCoinFinishPopup;
+    public static string staticBonusCoinPopup;
+    public static string staticPurchaseCoinPopup;
+    public static string staticPurchaseCoinFinishPopup;
     public static string staticPleaseAdsTalkText;
     public static string staticPleaseAdsText;
     public static string staticShareText;
@@ -77,9 +77,9 @@ public class GameStringManager : MonoBehaviour
             staticPurchaseAdsConfirmPopup = staticGameStringKorea.GetComponent<GameString>().PurchaseAdsConfirmPopup;
             staticReviewPopup = staticGameStringKorea.GetComponent<GameString>().ReviewPopup;
             staticQuitPopup = staticGameStringKorea.GetComponent<GameString>().QuitPopup;
-            staitcBonusCoinPopup = staticGameStringKorea.GetComponent<GameString>().BonusCoinPopup;
-            staitcPurchaseCoinPopup = staticGameStringKorea.GetComponent<GameString>().PurchaseCoinPopup;
-            staitcPurchaseCoinFinishPopup = staticGameStringKorea.GetComponent<GameString>().PurchaseCoinFinishPopup;
+            staticBonusCoinPopup = staticGameStringKorea.GetComponent<GameString>().BonusCoinPopup;
+            staticPurchaseCoinPopup = staticGameStringKorea.GetComponent<GameString>().PurchaseCoinPopup;
+            staticPurchaseCoinFinishPopup = staticGameStringKorea.GetComponent<GameString>().PurchaseCoinFinishPopup;
             staticPleaseAdsTalkText = staticGameStringKorea.GetComponent<GameString>().PleaseAdsTalkText;
             staticPleaseAdsText = staticGameStringKorea.GetComponent<GameString>().PleaseAdsText;
             staticShareText = staticGameStringKorea.GetComponent<GameString>().ShareText;
@@ -92,7 +92,7 @@ public class GameStringManager : MonoBehaviour
             GooglePlayGamesManager.staticBaseText.GetComponent<Text>().text = staticGameStringKorea.GetComponent<GameString>().CloudDataStringSet[2];
             GooglePlayGamesManager.staticBadText.GetComponent<Text>().text = staticGameStringKorea.GetComponent<GameString>().CloudDataStringSet[3];
             GooglePlayGamesManager.staticLoadFailText.GetComponent<Text>().text = staticGameStringKorea.GetComponent<GameString>().CloudDataStringSet[4];
-            GooglePlayGamesManager.staticLoadignText.GetComponent<Text>().text = staticGameStringKorea.GetComponent<GameString>().CloudDataStringSet[5];
+            GooglePlayGamesManager.staticLoadingText.GetComponent<Text>().text = staticGameStringKorea.GetComponent<GameString>().CloudDataStringSet[5];
          }
         // 영어일 때
         else
@@ -103,9 +103,9 @@ public class GameStringManager : MonoBehaviour
             staticPurchaseAdsConfirmPopup = staticGameStringEnglish.GetComponent<GameString>().PurchaseAdsConfirmPopup;
             staticReviewPopup = staticGameStringEnglish.GetComponent<GameString>().ReviewPopup;
             staticQuitPopup = staticGameStringEnglish.GetComponent<GameString>().QuitPopup;
-            staitcBonusCoinPopup = staticGameStringEnglish.GetComponent<GameString>().BonusCoinPopup;
-            staitcPurchaseCoinPopup = staticGameStringEnglish.GetComponent<GameString>().PurchaseCoinPopup;
-            staitcPurchaseCoinFinishPopup = staticGameStringEnglish.GetComponent<GameString>().PurchaseCoinFinishPopup;
+            staticBonusCoinPopup = staticGameStringEnglish.GetComponent<GameString>().BonusCoinPopup;
+            staticPurchaseCoinPopup = staticGameStringEnglish.GetComponent<GameString>().PurchaseCoinPopup;
+            staticPurchaseCoinFinishPopup = staticGameStringEnglish.GetComponent<GameString>().PurchaseCoinFinishPopup;
             staticPleaseAdsTalkText = staticGameStringEnglish.GetComponent<GameString>().PleaseAdsTalkText;
             staticPleaseAdsText = staticGameStringEnglish.GetComponent<GameString>().PleaseAdsText;
             staticShareText = staticGameStringEnglish.GetComponent<GameString>().ShareText;
@@ -118,10 +118,10 @@ public class GameStringManager : MonoBehaviour
             GooglePlayGamesManager.staticBaseText.GetComponent<Text>().text = staticGameStringEnglish.GetComponent<GameString>().CloudDataStringSet[2];
             GooglePlayGamesManager.staticBadText.GetComponent<Text>().text = staticGameStringEnglish.GetComponent<GameString>().CloudDataStringSet[3];
             GooglePlayGamesManager.staticLoadFailText.GetComponent<Text>().text = staticGameStringEnglish.GetComponent<GameString>().CloudDataStringSet[4];
-            GooglePlayGamesManager.staticLoadignText.GetComponent<Text>().text = staticGameStringEnglish.GetComponent<GameString>().CloudDataStringSet[5];
+            GooglePlayGamesManager.staticLoadingText.GetComponent<Text>().text = staticGameStringEnglish.GetComponent<GameString>().CloudDataStringSet[5];
         }
 
         // 대화 문자열 초기화
-        DialogueManager.DialouguelStringSetting();
+        DialogueManager.DialogueStringSetting();
     }
 }

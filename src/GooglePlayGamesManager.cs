@@ -22,7 +22,7 @@ public class GooglePlayGamesManager : MonoBehaviour
     public GameObject baseText;
     public GameObject badText;
     public GameObject loadFailText;
-    public GameObject loadignText;
+    public GameObject loadingText;
 
     public static Canvas staticCloudPopupCanvas;
     public static Canvas staticCloudConfirmPopupCanvas;
@@ -33,7 +33,7 @@ public class GooglePlayGamesManager : MonoBehaviour
     public static GameObject staticBaseText;
     public static GameObject staticBadText;
     public static GameObject staticLoadFailText;
-    public static GameObject staticLoadignText;
+    public static GameObject staticLoadingText;
 
     // What the cloud popup's OK does: save (true) or load (false).
     static bool saveAsked;
@@ -49,7 +49,7 @@ public class GooglePlayGamesManager : MonoBehaviour
         staticBaseText = baseText;
         staticBadText = badText;
         staticLoadFailText = loadFailText;
-        staticLoadignText = loadignText;
+        staticLoadingText = loadingText;
     }
 
     void Start()
@@ -66,7 +66,7 @@ public class GooglePlayGamesManager : MonoBehaviour
         staticBaseText.SetActive(text == staticBaseText);
         staticBadText.SetActive(text == staticBadText);
         staticLoadFailText.SetActive(text == staticLoadFailText);
-        staticLoadignText.SetActive(text == staticLoadignText);
+        staticLoadingText.SetActive(text == staticLoadingText);
     }
 
     public static void SaveToCloud()
@@ -94,7 +94,7 @@ public class GooglePlayGamesManager : MonoBehaviour
             return;
         }
 
-        ShowText(staticLoadignText);
+        ShowText(staticLoadingText);
 
         if (saveAsked)
         {

@@ -17,7 +17,7 @@ public class RenderCamera : MonoBehaviour {
     public GameObject ScreenShotParticle2OBJPos;
     public GameObject ScreenShotParticle3OBJPos;
 
-    public static Texture2D screenShotTextuer;
+    public static Texture2D screenShotTexture;
     public static bool nowCapturing;
 
     public GameObject spriteRendererTestObj;
@@ -145,12 +145,12 @@ public class RenderCamera : MonoBehaviour {
         screenShot.ReadPixels(new Rect(0, 0, Screen.height, Screen.width), 0, 0);
         screenShot.Apply();
         // The previous capture's sprite and texture are released before they are replaced.
-        if (screenShotTextuer != null)
+        if (screenShotTexture != null)
         {
             Destroy(staticSpriteRendererTestObj.GetComponent<Image>().sprite);
-            Destroy(screenShotTextuer);
+            Destroy(screenShotTexture);
         }
-        screenShotTextuer = screenShot;
+        screenShotTexture = screenShot;
 
         // Resets the active target and camera output so later frames draw to the screen again.
         RenderTexture.active = null;
@@ -179,7 +179,7 @@ public class RenderCamera : MonoBehaviour {
         staticScreenCaptureCamera.depth = -2f;
 
         // Pivot at the centre, 128 pixels per unit.
-        Sprite newSprite = Sprite.Create(screenShotTextuer, new Rect(0f, 0f, screenShotTextuer.width, screenShotTextuer.height), Vector2.one * 0.5f, 128f);
+        Sprite newSprite = Sprite.Create(screenShotTexture, new Rect(0f, 0f, screenShotTexture.width, screenShotTexture.height), Vector2.one * 0.5f, 128f);
         staticSpriteRendererTestObj.GetComponent<Image>().sprite = newSprite;
     }
 

@@ -27,12 +27,12 @@ public class ShopDataManager : MonoBehaviour {
         public int purchasePrice;
     }
 
-    private void AddData(bool haveChecker, bool useChecker, string characterNaming, int purchasePiceValue) {
+    private void AddData(bool haveChecker, bool useChecker, string characterNaming, int purchasePriceValue) {
         userShopCharacterData.Add(new ShopCharacterData {
             haveCheck = haveChecker,
             useCheck = useChecker,
             characterName = characterNaming,
-            purchasePrice = purchasePiceValue
+            purchasePrice = purchasePriceValue
         });
     }
 
@@ -49,11 +49,11 @@ public class ShopDataManager : MonoBehaviour {
             UserShopCharacterDataSetting();
         }
 
-        string s = PlayerPrefs.GetString("userShopCharacterData");
+        string data = PlayerPrefs.GetString("userShopCharacterData");
 
-        if (!string.IsNullOrEmpty(s)) {
+        if (!string.IsNullOrEmpty(data)) {
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-            System.IO.MemoryStream ms = new System.IO.MemoryStream(System.Convert.FromBase64String(s));
+            System.IO.MemoryStream ms = new System.IO.MemoryStream(System.Convert.FromBase64String(data));
 
             userShopCharacterData = (List<ShopCharacterData>)bf.Deserialize(ms);
         }
@@ -91,9 +91,9 @@ public class ShopDataManager : MonoBehaviour {
             if(userShopCharacterData[i].useCheck) {
                 VariableManager.shopCharacterValue = i;
 
-                FaceExpressionControll.SpriteSettting();
+                FaceExpressionControll.SpriteSetting();
                 VariableManager.dialogueShopCharacterValue = i;
-                DialogueManager.DialouguelStringSetting();
+                DialogueManager.DialogueStringSetting();
                 
                 staticShot1OBJ.GetComponent<SpriteRenderer>().sprite = staticShopCharacterList[i].GetComponent<ShopCharacterButton>().faceImage.GetComponent<Image>().sprite;
                 staticShot2OBJ.GetComponent<SpriteRenderer>().sprite = staticShopCharacterList[i].GetComponent<ShopCharacterButton>().faceImage.GetComponent<Image>().sprite;
@@ -128,8 +128,8 @@ public class ShopDataManager : MonoBehaviour {
 
         VariableManager.dialogueShopCharacterValue = VariableManager.shopCharacterValue;
 
-        FaceExpressionControll.SpriteSettting();
-        DialogueManager.DialouguelStringSetting();
+        FaceExpressionControll.SpriteSetting();
+        DialogueManager.DialogueStringSetting();
 
         ShopCharacterButton shopCharacterButton = staticShopCharacterList[VariableManager.shopCharacterValue].GetComponent<ShopCharacterButton>();
 

@@ -6,7 +6,7 @@ public class ShotMovement : MonoBehaviour {
     private float moveSpeed = 20f;
     //1->char1 Shot, 2->char2 Shot
     public int shotNum;
-    private Touch tempTouchs;
+    private Touch touch;
 
 	void Start () {
 		
@@ -31,9 +31,9 @@ public class ShotMovement : MonoBehaviour {
         if(Input.touchCount > 0) {
             for(int i = 0; i < Input.touchCount; ++i) {
                 if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(i).fingerId)) {
-                    tempTouchs = Input.GetTouch(i);
+                    touch = Input.GetTouch(i);
 
-                    if(tempTouchs.phase == TouchPhase.Began) {
+                    if(touch.phase == TouchPhase.Began) {
                         if (VariableManager.shot1MoveState && shotNum == 1) {
                             if (transform.position == VariableManager.shotPosition) {
                                 SoundManager.instance.EffectSoundPlay(SoundManager.eEffectSound.effect_shot);

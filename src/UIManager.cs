@@ -183,7 +183,7 @@ public class UIManager : MonoBehaviour {
         staticPurchasePopupItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
 
         staticPurchasePopupItemImage.GetComponent<Image>().sprite = itemImage;
-        staticPurchasePopupText.text = GameStringManager.staitcBonusCoinPopup;
+        staticPurchasePopupText.text = GameStringManager.staticBonusCoinPopup;
     }
 
     //Coin Buy ComfirmPopup
@@ -254,7 +254,7 @@ public class UIManager : MonoBehaviour {
         staticPurchasePopupItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
 
         staticPurchasePopupItemImage.GetComponent<Image>().sprite = itemImage;
-        staticPurchasePopupText.text = GameStringManager.staitcPurchaseCoinPopup;
+        staticPurchasePopupText.text = GameStringManager.staticPurchaseCoinPopup;
     }
 
     //PurchaseFinishPopup
@@ -265,7 +265,7 @@ public class UIManager : MonoBehaviour {
         staticPurchasePopupItemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
 
         staticPurchasePopupItemImage.GetComponent<Image>().sprite = itemImage;
-        staticPurchasePopupText.text = GameStringManager.staitcPurchaseCoinFinishPopup;
+        staticPurchasePopupText.text = GameStringManager.staticPurchaseCoinFinishPopup;
     }
 
     //UI Enabled Func

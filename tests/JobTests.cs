@@ -290,7 +290,7 @@ public class JobTests : Game
         Wait(0.1f);
         Assert.Equal(coins + 350, SavedUser().userCoin);
         Assert.Equal(((coins + 350) / 7).ToString(), Coins);
-        Assert.Equal(GameStringManager.staitcBonusCoinPopup, UIManager.staticPurchasePopupText.text);
+        Assert.Equal(GameStringManager.staticBonusCoinPopup, UIManager.staticPurchasePopupText.text);
         Assert.False(UIManager.staticBonusCoinButton.activeSelf);
     }
 
@@ -318,7 +318,7 @@ public class JobTests : Game
     {
         Start();
         Tap("BuyCoinButton");
-        Assert.Equal(GameStringManager.staitcPurchaseCoinPopup, UIManager.staticPurchasePopupText.text);
+        Assert.Equal(GameStringManager.staticPurchaseCoinPopup, UIManager.staticPurchasePopupText.text);
         Tap("PurchaseOKButton");
         Phone.RunFrame();
         Assert.True(Find<InAppPurchaser>("InAppPurchaser").InAppStatePopupCanvas.enabled);

@@ -143,7 +143,7 @@ public class RuleTests : Game
         Wait(0.1f);
         Assert.Equal("2000", Coins);
         Assert.Equal(14000, SavedUser().userCoin);
-        Assert.Equal(GameStringManager.staitcPurchaseCoinFinishPopup, UIManager.staticPurchasePopupText.text);
+        Assert.Equal(GameStringManager.staticPurchaseCoinFinishPopup, UIManager.staticPurchasePopupText.text);
 
         Phone.RegisterScene("PlayScene", () =>
         {

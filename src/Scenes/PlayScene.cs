@@ -220,7 +220,7 @@ public static class PlayScene
         gpg.baseText = MakeText("CloudDoneText", confirm, "").gameObject;
         gpg.badText = MakeText("CloudBadText", confirm, "").gameObject;
         gpg.loadFailText = MakeText("CloudLoadFailText", confirm, "").gameObject;
-        gpg.loadignText = MakeText("CloudLoadingText", confirm, "").gameObject;
+        gpg.loadingText = MakeText("CloudLoadingText", confirm, "").gameObject;
         gpg.coinValue = MakeText("CloudCoinValueText", confirm, "").gameObject;
         gpg.bestScoreValue = MakeText("CloudBestValueText", confirm, "").gameObject;
         MakeButton("CloudConfirmOKButton", confirm, b => b.CloudConfirmPopupCanvasOKButton);
